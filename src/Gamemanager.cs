@@ -614,6 +614,7 @@ public class Gamemanager : MonoBehaviour {
 		
 		if(level_loaded == 13 && enemyDestroiedCount>25)
 		{
+			playerSControl.gameCompleat();
 		}
 		
 		if(level_loaded == 14 && enemyDestroiedCount>27)

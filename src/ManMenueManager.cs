@@ -41,7 +41,7 @@ public class ManMenueManager : MonoBehaviour
 
     /// <summary>
     /// Lock overlays for the level buttons; LockOrUnlockCheck hides load_N once "un_lock" reaches
-    /// N. load_11 to load_15 are never hidden here.
+    /// N.
     /// </summary>
     public GameObject load_2, load_3, load_4, load_5, load_6, load_7, load_8, load_9, load_10, load_11;
 
@@ -500,7 +500,8 @@ public class ManMenueManager : MonoBehaviour
 
     private void initlizePlayerPrafrance()
     {
-        // Seeds the first-run defaults: level 1 unlocked and a starting score of 100.
+        // Seeds the first-run defaults: level 1 unlocked, a starting score of 100 and the first
+        // truck.
         if (!PlayerPrefs.HasKey("un_lock"))
         {
             PlayerPrefs.SetInt("un_lock", 1);
@@ -508,6 +509,10 @@ public class ManMenueManager : MonoBehaviour
         if (!PlayerPrefs.HasKey("totalScore"))
         {
             PlayerPrefs.SetInt("totalScore", 100);
+        }
+        if (!PlayerPrefs.HasKey("truckSelected"))
+        {
+            PlayerPrefs.SetInt("truckSelected", 1);
         }
     }
     private void LockOrUnlockCheck()
@@ -548,6 +553,26 @@ public class ManMenueManager : MonoBehaviour
         if (PlayerPrefs.GetInt("un_lock") >= 10)
         {
             load_10.SetActive(false);
+        }
+        if (PlayerPrefs.GetInt("un_lock") >= 11)
+        {
+            load_11.SetActive(false);
+        }
+        if (PlayerPrefs.GetInt("un_lock") >= 12)
+        {
+            load_12.SetActive(false);
+        }
+        if (PlayerPrefs.GetInt("un_lock") >= 13)
+        {
+            load_13.SetActive(false);
+        }
+        if (PlayerPrefs.GetInt("un_lock") >= 14)
+        {
+            load_14.SetActive(false);
+        }
+        if (PlayerPrefs.GetInt("un_lock") >= 15)
+        {
+            load_15.SetActive(false);
         }
         
 

@@ -50,12 +50,6 @@ public class blutfire : MonoBehaviour
             time = false;
             fireRocke();
             StartCoroutine(firerockettimer(0.4f));
-            // Clears rocketlife here, so a pickup taken during this frame's shot never starts the
-            // 5 s timer in the block below.
-            if (rocketlife)
-            {
-                rocketlife = false;
-            }
 
 
 
