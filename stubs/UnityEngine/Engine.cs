@@ -21,7 +21,8 @@ namespace UnityEngine
         static List<Routine> routines = new List<Routine>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
-        static int current, next = -1;
+        internal static int current;
+        static int next = -1;
         static AsyncOperation loading;
         static int frame;
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -35,7 +36,6 @@ namespace UnityEngine
         }
 
         public static void Register(int index, string name, Action build) => scenes[index] = (name, build);
-        public static int loadedLevel => current;
         public static string sceneName => scenes[current].name;
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static int loadedLevel => Engine.loadedLevel;
+        public static int loadedLevel => Engine.current;
         public static void LoadLevel(int index) => Engine.Request(index);
         public static void LoadLevel(string name) => Engine.Request(name);
         public static void OpenURL(string url) => Console.WriteLine("open " + url);
