@@ -53,11 +53,21 @@ public abstract class GameTest
     protected static bool Shown(string name) => GameObject.Find(name) != null;
     protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
-    protected static void Kill(int enemies)
+    /// <summary>
+    /// What a shot car tells the Game manager.
+    /// </summary>
+    protected static void Kill(int cars, bool civilians = false)
     {
-        for (int i = 0; i < enemies; i++)
+        for (int i = 0; i < cars; i++)
         {
-            Get<Gamemanager>().enemyDestroied();
+            if (civilians)
+            {
+                Get<Gamemanager>().traficDestroied();
+            }
+            else
+            {
+                Get<Gamemanager>().enemyDestroied();
+            }
         }
     }
 }

@@ -35,12 +35,9 @@ public class RuleTests : GameTest
     public void TheTenthCivilianEndsTheLevelNotTheNinth()
     {
         Level(1);
-        for (int i = 0; i < 9; i++)
-        {
-            manager.traficDestroied();
-        }
+        Kill(9, civilians: true);
         Assert.False(manager.tomanycivilindestory.activeSelf);
-        manager.traficDestroied();
+        Kill(1, civilians: true);
         Assert.True(manager.tomanycivilindestory.activeSelf);
         Run("wait 2.1");
         Assert.True(manager.Panal_levelfaild.activeSelf);
@@ -50,10 +47,7 @@ public class RuleTests : GameTest
     public void EscapeDoesNotPauseOverTheFailOrCompletionPanel()
     {
         Level(1);
-        for (int i = 0; i < 10; i++)
-        {
-            manager.traficDestroied();
-        }
+        Kill(10, civilians: true);
         Run("wait 2.1", "key Escape");
         Assert.False(manager.panal_pause.activeSelf);
 
