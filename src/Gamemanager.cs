@@ -329,6 +329,7 @@ public class Gamemanager : MonoBehaviour {
 		// Speed is saved and zeroed first so Resume can restore it exactly; timeScale 0 also stops
 		// the loading bar and coroutine waits.
 		Time.timeScale =0;
+		escape =true;
 	}
 	public void Resume()
 	{
@@ -337,6 +338,7 @@ public class Gamemanager : MonoBehaviour {
 		panal_pause.SetActive(false);
 		Time.timeScale= 1;
 		playerSControl.speed=speed_1;
+		escape=false;
 	}
 	void truckActive()
 	{
@@ -381,7 +383,7 @@ public class Gamemanager : MonoBehaviour {
 		{
 			truckBody[5].SetActive(true);
 			
-			Steering[15].SetActive(true);
+			Steering[5].SetActive(true);
 			playerSControl.DB=5;
 		}
 	}
@@ -584,7 +586,7 @@ public class Gamemanager : MonoBehaviour {
 		
 		if(level_loaded == 7 && enemyDestroiedCount>13)
 		{
-			levelCompleat();
+			playerSControl.gameCompleat();
 		}
 		
 		if(level_loaded == 8 && enemyDestroiedCount>15)

@@ -129,11 +129,11 @@ public class ManMenueManager : MonoBehaviour
     }
     void Update()
     {
-        // Back key: on the menu panel it moves between the stage panel, the main panel and the
-        // quit prompt, using the level, menue and btns flags.
+        // Back key: on the menu or stage panel it moves between the stage panel, the main panel and
+        // the quit prompt, using the level, menue and btns flags.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (man_panal.activeSelf == true)
+            if (man_panal.activeSelf == true || stage_panal.activeSelf == true)
             {
                 if (stage_panal.activeSelf == true)
                 {

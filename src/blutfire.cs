@@ -24,6 +24,7 @@ public class blutfire : MonoBehaviour
     public GameObject slider;
     public Slider loadingBar;
     private bool newrocket = true;
+    private Coroutine rocketwindow;
 
     void Start()
     {
@@ -59,7 +60,9 @@ public class blutfire : MonoBehaviour
         if (rocketlife)
         {
             rocketlife = false;
-            StartCoroutine(rockettimer(5f));
+            if (rocketwindow != null)
+                StopCoroutine(rocketwindow);
+            rocketwindow = StartCoroutine(rockettimer(5f));
             slider.SetActive(true);
             loadingBar.value = 1;
 

@@ -18,6 +18,9 @@ public class GamePlayTests : GameTest
         Assert.True(manager.truckBody[0].activeSelf);
         Assert.True(manager.Steering[0].activeSelf);
         Assert.Contains("hide all ads", output.ToString());
+        PlayerPrefs.SetInt("truckSelected", 6);
+        Open(2);
+        Assert.True(manager.Steering[5].activeSelf);
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class RuleTests : GameTest
             Kill(2 * level - 1);
             bool early = PlayerPrefs.GetInt("un_lock") != level;
             Kill(1);
-            return early || PlayerPrefs.GetInt("un_lock") != level + 1;
+            return early || PlayerPrefs.GetInt("un_lock") != level + 1 || !Get<playerControler>().gamecompleat;
         });
         Assert.Empty(missed);
     }

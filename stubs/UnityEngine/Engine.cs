@@ -27,7 +27,7 @@ namespace UnityEngine
         static int frame;
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        internal class Routine
+        internal class Routine : Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
@@ -124,6 +124,8 @@ namespace UnityEngine
             r.until = Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
             routines.Add(r);
         }
+
+        internal static void Stop(Coroutine r) => routines.Remove((Routine)r);
 
         static void Each(List<MonoBehaviour> behaviours, string message)
         {
@@ -284,6 +286,10 @@ namespace UnityEngine
     {
         public float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    public class Coroutine
+    {
     }
 
     public static class Debug

@@ -114,7 +114,14 @@ namespace UnityEngine
         /// <summary>
         /// Runs the routine to its first yield at once; the engine goes on with it in later frames.
         /// </summary>
-        public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine { owner = this, body = routine });
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            var r = new Engine.Routine { owner = this, body = routine };
+            Engine.Step(r);
+            return r;
+        }
+
+        public void StopCoroutine(Coroutine routine) => Engine.Stop(routine);
 
         internal override Component Copy()
         {
