@@ -90,14 +90,14 @@ public class blutfire : MonoBehaviour
 
     public void fire()
     {
-        GameObject bullet1 = Instantiate(blut, new Vector3(blutPosition.transform.position.x, blutPosition.transform.position.y, blutPosition.transform.position.z), Quaternion.identity) as GameObject;
+        Instantiate(blut, new Vector3(blutPosition.transform.position.x, blutPosition.transform.position.y, blutPosition.transform.position.z), Quaternion.identity);
         // The second bullet takes only x from blutPosition2; y and z come from blutPosition.
-        GameObject bullet2 = Instantiate(blut, new Vector3(blutPosition2.transform.position.x, blutPosition.transform.position.y, blutPosition.transform.position.z), Quaternion.identity) as GameObject;
+        Instantiate(blut, new Vector3(blutPosition2.transform.position.x, blutPosition.transform.position.y, blutPosition.transform.position.z), Quaternion.identity);
     }
 
     public void fireRocke()
     {
-        GameObject rocket = Instantiate(rocketLuncher, new Vector3(blutPosition2.transform.position.x + 0.788f, blutPosition.transform.position.y, blutPosition.transform.position.z), Quaternion.identity) as GameObject;
+        Instantiate(rocketLuncher, new Vector3(blutPosition2.transform.position.x + 0.788f, blutPosition.transform.position.y, blutPosition.transform.position.z), Quaternion.identity);
 
     }
 
