@@ -17,7 +17,7 @@ public class blutfire : MonoBehaviour
     private playerControler player;
     private bool fireOn;
     public bool rocket;
-    bool time = true;
+    bool canFire = true;
     public float loadingTime = 5f;
     public Transform roketgun;
     public bool rocketlife;
@@ -44,11 +44,11 @@ public class blutfire : MonoBehaviour
         if (loadingBar.value == 0)
             slider.SetActive(false);
 
-        // The shared 'time' flag gates both weapons, so the two fire rates never overlap.
-        if (fireOn && rocket && !player.gameover && time && !player.gamecompleat)
+        // The shared canFire flag gates both weapons, so the two fire rates never overlap.
+        if (fireOn && rocket && !player.gameover && canFire && !player.gamecompleat)
         {
 
-            time = false;
+            canFire = false;
             fireRocke();
             StartCoroutine(firerockettimer(0.4f));
 
@@ -70,9 +70,9 @@ public class blutfire : MonoBehaviour
 
         }
 
-        if (fireOn && time && !player.gameover && !rocket && !player.gamecompleat)
+        if (fireOn && canFire && !player.gameover && !rocket && !player.gamecompleat)
         {
-            time = false;
+            canFire = false;
             fire();
             StartCoroutine(firetimer(0.2f));
         }
@@ -105,14 +105,14 @@ public class blutfire : MonoBehaviour
     IEnumerator firetimer(float sec)
     {
         yield return new WaitForSeconds(sec);
-        time = true;
+        canFire = true;
     }
 
     IEnumerator firerockettimer(float sec)
     {
         yield return new WaitForSeconds(sec);
 
-        time = true;
+        canFire = true;
     }
     IEnumerator rockettimer(float sec)
     {
