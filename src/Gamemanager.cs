@@ -56,13 +56,13 @@ public class Gamemanager : MonoBehaviour {
 	bool restart_levelboo;
 	public GameObject manCamere;
 	bool soundCrash;
-	float speed_1;
+	float pausedSpeed;
 	[HideInInspector]
 	public int steringActive=0;
 	public GameObject[] Steering;
 	private int enrmyleft;
 	private bool acclerator_dwn_press;
-	private bool volume_1;
+	private bool volumeRunning;
 	private int scorepoint=0;
 	public AudioClip ringSound;
 	public GameObject soundon;
@@ -115,10 +115,10 @@ public class Gamemanager : MonoBehaviour {
 
 			hit_sound.pitch= hit_sound.pitch +0.005f;
 			hit_sound.volume =1;
-			if(volume_1 ==false)
+			if(volumeRunning ==false)
 			{
 				StartCoroutine(volume());
-				volume_1= true;
+				volumeRunning= true;
 			}
 
 		}
@@ -321,7 +321,7 @@ public class Gamemanager : MonoBehaviour {
 	}
 	public void pause()
 	{
-		speed_1=playerSControl.speed;
+		pausedSpeed=playerSControl.speed;
 		playerSControl.speed=0;
 		hit_sound.PlayOneShot(button_sound);
 		gamPlay_panal.SetActive(false);
@@ -337,7 +337,7 @@ public class Gamemanager : MonoBehaviour {
 		gamPlay_panal.SetActive(true);
 		panal_pause.SetActive(false);
 		Time.timeScale= 1;
-		playerSControl.speed=speed_1;
+		playerSControl.speed=pausedSpeed;
 		escape=false;
 	}
 	void truckActive()
@@ -348,8 +348,8 @@ public class Gamemanager : MonoBehaviour {
 			
 		{
 			truckBody[0].SetActive(true);
-			// DB holds the zero-based truck index, one less than truckSelected.
-			playerSControl.DB=0;
+			// truckIndex counts from 0, one less than truckSelected.
+			playerSControl.truckIndex=0;
 			Steering[0].SetActive(true);
 		}
 		if(PlayerPrefs.GetInt("truckSelected")==2)
@@ -357,26 +357,26 @@ public class Gamemanager : MonoBehaviour {
 		{
 			truckBody[1].SetActive(true);
 			Steering[1].SetActive(true);
-			playerSControl.DB=1;
+			playerSControl.truckIndex=1;
 		}
 		if(PlayerPrefs.GetInt("truckSelected")==3)
 			
 		{
 			truckBody[2].SetActive(true);
 			Steering[2].SetActive(true);
-			playerSControl.DB=2;
+			playerSControl.truckIndex=2;
 		}
 		if(PlayerPrefs.GetInt("truckSelected")==4)
 		{
 			truckBody[3].SetActive(true);
 			Steering[3].SetActive(true);
-			playerSControl.DB=3;
+			playerSControl.truckIndex=3;
 		}
 		if(PlayerPrefs.GetInt("truckSelected")==5)
 		{
 			truckBody[4].SetActive(true);
 			Steering[4].SetActive(true);
-			playerSControl.DB=4;
+			playerSControl.truckIndex=4;
 		}
 		
 		if(PlayerPrefs.GetInt("truckSelected")==6)
@@ -384,7 +384,7 @@ public class Gamemanager : MonoBehaviour {
 			truckBody[5].SetActive(true);
 			
 			Steering[5].SetActive(true);
-			playerSControl.DB=5;
+			playerSControl.truckIndex=5;
 		}
 	}
 	public void open_level ()
@@ -525,7 +525,7 @@ public class Gamemanager : MonoBehaviour {
 		yield return new WaitForSeconds(3f);
 		hit_sound.pitch=1;
 		hit_sound.volume =0.5f;
-		volume_1=false;
+		volumeRunning=false;
 	}
 	public void scorAdd()
 	{

@@ -16,7 +16,7 @@ public class playerControler : MonoBehaviour
     public bool gameover;
     public bool gamecompleat;
     [HideInInspector]
-    public int DB;
+    public int truckIndex;
     public float topSpeed = 40f;
     public float acceleration = 10f;
     public float breakForce = 20f;
